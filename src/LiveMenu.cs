@@ -456,9 +456,12 @@ public class LiveMenu : MonoBehaviour {
 		Application.LoadLevel(9);
 	}
 	public   virtual   void practiceNormalFunc() {
+		Invoke("practiceHoverFunc",0.3f);
+		ishover = false;
         
 	}
 	public   virtual   void practiceHoverFunc() {
+		Invoke("practiceNormalFunc",0.3f);
         
 	}
 

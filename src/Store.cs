@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Store : MonoBehaviour {
+	public static int weaponCount;
+}
