@@ -115,7 +115,14 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		public static string path = "PlayerPrefs.txt";
-		public static Dictionary<string, string> values = File.Exists(path) ? File.ReadAllLines(path).Select(line => line.Split('=', 2)).ToDictionary(pair => pair[0], pair => pair[1]) : new Dictionary<string, string>();
+		public static Dictionary<string, string> values = Read();
+		static Dictionary<string, string> Read() {
+			Dictionary<string, string> read = new Dictionary<string, string>();
+			if (File.Exists(path))
+				foreach (string[] pair in File.ReadAllLines(path).Select(line => line.Split('=', 2)))
+					read[pair[0]] = pair[1];
+			return read;
+		}
 		public static string GetString(string key) { return values.TryGetValue(key, out string value) ? value : ""; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static int GetInt(string key) { return int.TryParse(GetString(key), out int value) ? value : 0; }
