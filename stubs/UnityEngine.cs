@@ -155,7 +155,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0 }
+	public enum AndroidActivityIndicatorStyle { Large = 0 }
 
 	public static class Handheld {
 		public static AndroidActivityIndicatorStyle? indicatorStyle;
