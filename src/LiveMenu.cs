@@ -433,6 +433,7 @@ public class LiveMenu : MonoBehaviour {
 			audio.PlayOneShot(buttonClick, 0.1f);
 		}
 		isQuit = false;
+		Menu.SetActive(true);
 		MoreButton.SetActive(true);
 		ShareButton.SetActive(true);
 		if (PlayerPrefs.GetString("SoundOn") == "True") {

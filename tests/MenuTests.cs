@@ -104,7 +104,7 @@ public class MenuTests {
 		scene.menu.MoreButton.SetActive(false);
 		scene.menu.ShareButton.SetActive(false);
 		scene.Run("no");
-		Assert.Equal(new[] { "MoreButton", "ShareButton", "generalButton" }, Active(scene).Intersect(new[] { "MoreButton", "ShareButton", "generalButton", "quitDialog" }));
+		Assert.Equal(new[] { "MoreButton", "ShareButton", "generalButton", "Menu" }, Active(scene).Intersect(new[] { "MoreButton", "ShareButton", "generalButton", "quitDialog", "Menu" }));
 		Assert.False(Application.quitRequested);
 		scene.Run("yes");
 		Assert.True(Application.quitRequested);
