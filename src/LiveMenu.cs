@@ -18,7 +18,7 @@ public class LiveMenu : MonoBehaviour {
 	public GameObject playerCam;
 	public GameObject LoadingBarFG;
 	public GameObject oneImg;
-	public new GameObject TwoImg;
+	public GameObject TwoImg;
 	public GameObject ThreeImg;
 	public GameObject nextbtn;
 	public GameObject previousbtn;
